@@ -35,6 +35,7 @@ public class meter_controller : MonoBehaviour
         // Speed comes from the parent's rigidbody scaled by 1.3, so this object must sit under the
         // car.
         speed = transform.parent.gameObject.rigidbody.velocity.magnitude * 1.3f;
+        gear = omni.gear;
     }
 
     public virtual void OnGUI()
