@@ -14,7 +14,9 @@ public class game {
 
 	public game(){
 		scenes.register();
-		PlayerPrefs.use(Path.GetTempFileName());
+		string prefs = Path.Combine(Path.GetTempPath(), "game_tests_prefs.txt");
+		File.Delete(prefs);
+		PlayerPrefs.use(prefs);
 		Console.SetOut(output);
 		Console.SetError(TextWriter.Null);
 		Time.timeScale = 1;

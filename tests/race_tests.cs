@@ -119,6 +119,8 @@ public class race_tests : game {
 		Assert.True(drawn("texture gomeover"));
 		Assert.True(drawn("button restart"));
 		Assert.True(drawn("button menu"));
+		play("race1", "wait 5\n" + nos + "10\nwait 26");
+		Assert.True(drawn("texture firstp"));
 	}
 
 	[Fact]
