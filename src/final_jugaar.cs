@@ -568,9 +568,8 @@ public class final_jugaar : MonoBehaviour {
 		tame += Time.deltaTime;
 
 		// When the player finishes, the game ends with a win screen for first place, or the plain
-		// position screen otherwise. Because this check runs every frame, isgo_display is
-		// restarted each frame after the finish.
-		if(lap >= nol){
+		// position screen otherwise. isgo makes this run once, so isgo_display starts once.
+		if(lap >= nol && !isgo){
 			if(fpos==1){
 				ywyl=true;
 				if(!isgo)

@@ -119,6 +119,11 @@ public class race_tests : game {
 		Assert.True(drawn("texture gomeover"));
 		Assert.True(drawn("button restart"));
 		Assert.True(drawn("button menu"));
+		// The end page's delay starts once, not again each frame while the page shows.
+		System.Collections.IList waiting = (System.Collections.IList)typeof(Engine).GetField("timers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		int count = waiting.Count;
+		run("wait 1");
+		Assert.Equal(count, waiting.Count);
 		play("race1", "wait 5\n" + nos + "10\nwait 26");
 		Assert.True(drawn("texture firstp"));
 	}
