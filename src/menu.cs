@@ -4,8 +4,8 @@ using System.Collections;
 
 
 /// <summary>
-/// Start menu driven by i: -1 quit confirm, 0 title, 1 race mode, 2 car colour, 3 track. loding and
-/// lodin2 show splash screens before any page.
+/// Start menu driven by page: -1 quit confirm, 0 title, 1 race mode, 2 car colour, 3 track. loding
+/// and lodin2 show splash screens before any page.
 /// </summary>
 public class menu : MonoBehaviour
 {
@@ -18,8 +18,8 @@ public class menu : MonoBehaviour
 	/// Per-page animation timers; each is zeroed in Update while its page is not shown, so a page's
 	/// slide-in replays on every visit.
 	/// </summary>
-	float mango1,mango2,mango3;
-	int i;
+	float timer1,timer2,timer3;
+	int page;
 	public Texture title;
 	public Texture bg1;
 	public Texture bg2;
@@ -74,12 +74,12 @@ public class menu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Holds the second splash for two seconds, then clears mango1 so the mode page slides in from
+	/// Holds the second splash for two seconds, then clears timer1 so the mode page slides in from
 	/// the start.
 	/// </summary>
 	IEnumerator lod2(){
 		yield return new WaitForSeconds(2);
-		mango1=0;
+		timer1=0;
 		lodin2=false;
 	}
 	
@@ -87,17 +87,17 @@ public class menu : MonoBehaviour
 	void Update () 
 	{
 		if(loding){
-			mango1+=Time.deltaTime;
+			timer1+=Time.deltaTime;
 			// The bar is 93.3 px per second, so at 1.51 s it is about 141 px, matching the 140 px
 			// loading text above it.
-			if(mango1>=1.51f && i==0){
+			if(timer1>=1.51f && page==0){
 				loding=false;
-				// iii is static, so it survives scene reloads: the second splash shows only on the
-				// first menu load of the session.
-				if(iii==true)
-					mango1=0;
+				// splash2_seen is static, so it survives scene reloads: the second splash shows only on
+				// the first menu load of the session.
+				if(splash2_seen==true)
+					timer1=0;
 				else{
-					iii=true;
+					splash2_seen=true;
 					lodin2=true;
 					StartCoroutine(lod2());
 				}
@@ -106,30 +106,30 @@ public class menu : MonoBehaviour
 
 			// Escape only toggles between title and quit confirm; on other pages it does nothing.
 			if(Input.GetKeyUp(KeyCode.Escape)){
-				if(i==-1){
-					i=0;
-				}else if(i==0){
-					i=-1;
+				if(page==-1){
+					page=0;
+				}else if(page==0){
+					page=-1;
 				}
 			}
 			// Once the car has driven off to the right it is moved back to the left edge, so the
 			// next cntr() brings it in from the left.
 			if(gari.transform.position.x>=13){
-				gari.transform.position=gari.transform.position=new Vector3(-12,gari.transform.position.y,gari.transform.position.z);
+				gari.transform.position=new Vector3(-12,gari.transform.position.y,gari.transform.position.z);
 			}
-			if(i==2){
+			if(page==2){
 				gari.SetActive(true);
 			}else{
 				gari.SetActive(false);
 			}
-			// The splash also counts in mango1; while loding is true this reset is skipped, so the
+			// The splash also counts in timer1; while loding is true this reset is skipped, so the
 			// bar is not cleared.
-			if(i!=1)
-				mango1=0;
-			if(i!=2)
-				mango2=0;
-			if(i!=3)
-				mango3=0;
+			if(page!=1)
+				timer1=0;
+			if(page!=2)
+				timer2=0;
+			if(page!=3)
+				timer3=0;
 		}
 	}
 
@@ -145,7 +145,7 @@ public class menu : MonoBehaviour
 	bool loding;bool lodin2;
 	bool isanim;
 	int tnum;
-	public static bool iii;
+	public static bool splash2_seen;
 	/// <summary>
 	/// Waits a little longer than the 1 s iTween move so the car is fully off screen before its
 	/// texture changes and it comes back. btn_id 0 means Next, which advances the page instead.
@@ -154,7 +154,7 @@ public class menu : MonoBehaviour
 		yield return new WaitForSeconds(1.1f);	
 		if(btn_id==0){
 			isanim=false;
-			i++;
+			page++;
 		}else if(btn_id==1){
 			mat.mainTexture=black_tex;
 			cntr();
@@ -202,14 +202,14 @@ public class menu : MonoBehaviour
 		// ratio differs, which stretches the layout.
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));	
 		if(loding){
-			GUI.DrawTexture(new Rect(0,0,1280,800),bg1);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),bg1);
 			GUI.DrawTexture(new Rect(570,600,140,31),loading_text);
-			GUI.DrawTexture(new Rect(570,650,93.3f*mango1,6),loading_bar);
+			GUI.DrawTexture(new Rect(570,650,93.3f*timer1,6),loading_bar);
 		}else if(lodin2){
-			GUI.DrawTexture(new Rect(0,0,1280,800),loading2);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),loading2);
 		}else {
-			if(i==-1){
-				GUI.DrawTexture(new Rect(0,0,1280,800),dark);
+			if(page==-1){
+				GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark);
 				GUI.DrawTexture(new Rect(30,30,650,244),title);
 				GUI.DrawTexture(new Rect(143,280,994,160),qbg);
 				if(GUI.Button(new Rect(500,470,99,96),"",yes)){
@@ -219,14 +219,14 @@ public class menu : MonoBehaviour
 				if(GUI.Button(new Rect(680,470,108,96),"",no)){
 					bnr.SendMessage("show_banner");
 					Camera.main.gameObject.SendMessage("telterel_button","Quit-No_btn");
-					i=0;
+					page=0;
 				}
-			}else if(i==0){
-				GUI.DrawTexture(new Rect(0,0,1280,800),bg1);
+			}else if(page==0){
+				GUI.DrawTexture(new Rect(0,0,native_width,native_height),bg1);
 		  		if(GUI.Button(new Rect(286,580,349,104),"",play)){
 					bnr.SendMessage("hide_banner");
 					Camera.main.gameObject.SendMessage("telterel_button","Play_btn");
-					i+=1;
+					page+=1;
 				}
 				if(GUI.Button(new Rect(645,580,349,104),"",mgames)){
 					Camera.main.gameObject.SendMessage("telterel_button","MoreGames_btn");
@@ -247,43 +247,43 @@ public class menu : MonoBehaviour
 					}
 
 				}
-			}else if(i==1){
+			}else if(page==1){
 				// Half a unit per second: Lerp reaches its end after 2 s and clamps from then on.
-				mango1+=(Time.deltaTime/2);
+				timer1+=(Time.deltaTime/2);
 				GUI.DrawTexture(new Rect(30,30,650,244),title);
 				GUI.DrawTexture(new Rect(897,30,343,36),sel_mode);
 				// The highlighted style marks the stored mode; the two branches differ only in
 				// which style is highlighted.
 				if(PlayerPrefs.GetInt("mode",0)==0){
-			   		if(GUI.Button(new Rect(Mathf.Lerp(1280,335,mango1),350,610,55),"",circuit2)){
+			   		if(GUI.Button(new Rect(Mathf.Lerp(1280,335,timer1),350,610,55),"",circuit2)){
 						Camera.main.gameObject.SendMessage("telterel_button","CurcuitMode_btn");
 						PlayerPrefs.SetInt("mode",0);
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-980,320,mango1),450,640,50),"",lko)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-980,320,timer1),450,640,50),"",lko)){
 						Camera.main.gameObject.SendMessage("telterel_button","LapKnockOutMode_btn");
 						PlayerPrefs.SetInt("mode",1);
 					}
 				}else{
-					if(GUI.Button(new Rect(Mathf.Lerp(1280,335,mango1),350,610,55),"",circuit)){
+					if(GUI.Button(new Rect(Mathf.Lerp(1280,335,timer1),350,610,55),"",circuit)){
 						Camera.main.gameObject.SendMessage("telterel_button","CurcuitMode_btn");
 						PlayerPrefs.SetInt("mode",0);
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-980,320,mango1),450,640,50),"",lko2)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-980,320,timer1),450,640,50),"",lko2)){
 						Camera.main.gameObject.SendMessage("telterel_button","LapKnockOutMode_btn");
 						PlayerPrefs.SetInt("mode",1);
 					}
 				}
 				if(GUI.Button(new Rect(286,580,349,104),"",next)){
-						i+=1;
+						page+=1;
 					// Starts the car driving in for the colour page, which activates it in Update.
 					cntr();
 				}
 				if(GUI.Button(new Rect(645,580,349,104),"",back)){
 					bnr.SendMessage("show_banner");
-					i-=1;
+					page-=1;
 				}
-			}else if(i==2){
-				mango2+=(Time.deltaTime/2);
+			}else if(page==2){
+				timer2+=(Time.deltaTime/2);
 				GUI.DrawTexture(new Rect(30,30,650,244),title);
 				GUI.DrawTexture(new Rect(820,30,420,37),sel_color);
 				// Buttons are hidden while the car animates, so a second press cannot start an
@@ -326,61 +326,61 @@ public class menu : MonoBehaviour
 						isanim=true;
 					 	StartCoroutine(anim_false());
 				
-						// Next also drives the car off; anim_false then advances i once the move
+						// Next also drives the car off; anim_false then advances page once the move
 						// is done.
 						peche();
 					}
 					if(GUI.Button(new Rect(645,580,349,104),"",back))
-						i-=1;
+						page-=1;
 				}	
-			}else if(i==3){
-				mango3+=(Time.deltaTime/2);
+			}else if(page==3){
+				timer3+=(Time.deltaTime/2);
 				GUI.DrawTexture(new Rect(30,30,650,244),title);
 				GUI.DrawTexture(new Rect(867,30,373,37),sel_track);
-				// Each branch highlights the selected track; the lower rows slide slower, mango3
+				// Each branch highlights the selected track; the lower rows slide slower, timer3
 				// divided by 1.2 and by 1.4.
 				if(tnum==0){
-			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,mango3),320,828,51),"",track12)){
+			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,timer3),320,828,51),"",track12)){
 				   	 	Camera.main.gameObject.SendMessage("telterel_button","Track1_btn");
 						tnum=0;
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,mango3/1.2f),420,854,51),"",track2)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,timer3/1.2f),420,854,51),"",track2)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track2_btn");
 						tnum=1;
 	
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,mango3/1.4f),520,764,51),"",track3)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,timer3/1.4f),520,764,51),"",track3)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track3_btn");
 						tnum=2;
 	
 					}
 				}else if(tnum==1){
-			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,mango3),320,828,51),"",track1)){
+			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,timer3),320,828,51),"",track1)){
 					   Camera.main.gameObject.SendMessage("telterel_button","Track1_btn");
 						tnum=0;
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,mango3/1.2f),420,854,51),"",track22)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,timer3/1.2f),420,854,51),"",track22)){
 						tnum=1;
 						Camera.main.gameObject.SendMessage("telterel_button","Track2_btn");
 	
 	
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,mango3/1.4f),520,764,51),"",track3)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,timer3/1.4f),520,764,51),"",track3)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track3_btn");
 						tnum=2;
 	
 					}
 				}else if(tnum==2){
-			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,mango3),320,828,51),"",track1)){
+			   		if(GUI.Button(new Rect(Mathf.Lerp(-828,226,timer3),320,828,51),"",track1)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track1_btn");
 						tnum=0;
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,mango3/1.2f),420,854,51),"",track2)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-854,213,timer3/1.2f),420,854,51),"",track2)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track2_btn");
 						tnum=1;
 	
 					}
-					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,mango3/1.4f),520,764,51),"",track32)){
+					if(GUI.Button(new Rect(Mathf.Lerp(-764,258,timer3/1.4f),520,764,51),"",track32)){
 						Camera.main.gameObject.SendMessage("telterel_button","Track3_btn");
 						tnum=2;
 	
@@ -388,12 +388,12 @@ public class menu : MonoBehaviour
 				}
 				if(GUI.Button(new Rect(286,620,349,104),"",next)){
 					// Setting loding shows the splash again while the coroutine waits; Update's
-					// mango1 check then ends it only if i is 0.
+					// timer1 check then ends it only if page is 0.
 					loding=true;
 					StartCoroutine(lod_scene());
 				}
 				if(GUI.Button(new Rect(645,620,349,104),"",back)){
-					i-=1;
+					page-=1;
 					cntr();
 				}
 			}

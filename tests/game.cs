@@ -20,7 +20,7 @@ public class game {
 		Console.SetOut(output);
 		Console.SetError(TextWriter.Null);
 		Time.timeScale = 1;
-		menu.iii = false;
+		menu.splash2_seen = false;
 		Engine.quit = false;
 	}
 
