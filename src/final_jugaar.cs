@@ -10,7 +10,7 @@ public class final_jugaar : MonoBehaviour {
 	int pos1,pos2,pos3,pos4,fpos,fpos1,fpos2,fpos3,lap,lap1,lap2,lap3,ffpos;
 
 	public GUIStyle ls;
-	bool atom,atom2,noss,hbrake,rev;
+	bool brake_released,nos_released,noss,hbrake,rev;
 	float vaxis;
 
 	Vector3 lpos;
@@ -25,7 +25,7 @@ public class final_jugaar : MonoBehaviour {
 	float ai_steer,ldis,rdis;
 	bool isgc;
 
-	bool isgo,isgo_d,isgp,ywyl;
+	bool isgo,isgo_d,isgp,won;
 
 	float stp;
 
@@ -92,12 +92,12 @@ public class final_jugaar : MonoBehaviour {
 		// The countdown runs on Invoke: the numbers 3, 2 and 1 show at 1, 2 and 3 seconds, "go"
 		// shows at 4, and control starts at 5. The OnGUI pause button and the HUD only appear once
 		// game_start has set gstart.
-		Invoke("game_start",(float)5);
-		Invoke("three_",(float)1);
-		Invoke("two_",(float)2);
-		Invoke("one_",(float)3);
-		Invoke("go_",(float)4);
-		atom = true;atom2 = true;
+		Invoke("game_start",5);
+		Invoke("three_",1);
+		Invoke("two_",2);
+		Invoke("one_",3);
+		Invoke("go_",4);
+		brake_released = true;nos_released = true;
 	
 	}
 
@@ -136,7 +136,7 @@ public class final_jugaar : MonoBehaviour {
 			if(!isgo)
 			uad.SendMessage("call_uad");
 			isgo = true;
-			ywyl = false;
+			won = false;
 			StartCoroutine(isgo_display());
 		}
 		fcount++;
@@ -347,8 +347,8 @@ public class final_jugaar : MonoBehaviour {
 		
 		if(isgo){
 			if(isgo_d){
-				GUI.DrawTexture(new Rect(0,0,1280,800),dark);
-				if(ywyl)
+				GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark);
+				if(won)
 					GUI.DrawTexture(new Rect(290,0,959,460),firstp);
 				else if(fpos==2)
 					GUI.DrawTexture(new Rect(290,0,959,460),secondp);
@@ -358,28 +358,28 @@ public class final_jugaar : MonoBehaviour {
 					GUI.DrawTexture(new Rect(216,65,847,271),lastp);
 				GUI.DrawTexture(new Rect(366,400,548,160),gomeover);
 				if(GUI.Button(new Rect(522,590,78,78),"",restart)){
-					Camera.main.SendMessage("telterel_button",(object)"GameOver-Restart_btn");
+					Camera.main.SendMessage("telterel_button","GameOver-Restart_btn");
 					Application.LoadLevel(Application.loadedLevelName);
 				}
 				if(GUI.Button(new Rect(680,590,88,72),"",menu)){
-					Camera.main.SendMessage("telterel_button",(object)"GameOver-Menu_btn");
+					Camera.main.SendMessage("telterel_button","GameOver-Menu_btn");
 					Application.LoadLevel("menu");
 				}
 			}	
 		}else if(isgp){
-			GUI.DrawTexture(new Rect(0,0,1280,800),dark);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark);
 			GUI.DrawTexture(new Rect(30,30,789,300),title);
 			GUI.DrawTexture(new Rect(366,330,548,160),gamepaused);
 			if(GUI.Button(new Rect(468,520,78,78),"",restart)){
-				Camera.main.SendMessage("telterel_button",(object)"GamePaused-Restart_btn");
+				Camera.main.SendMessage("telterel_button","GamePaused-Restart_btn");
 				Application.LoadLevel(Application.loadedLevelName);
 			}
 			if(GUI.Button(new Rect(596,520,88,72),"",menu)){
-				Camera.main.SendMessage("telterel_button",(object)"GamePaused-Menu_btn");
+				Camera.main.SendMessage("telterel_button","GamePaused-Menu_btn");
 				Application.LoadLevel("menu");
 			}
 			if(GUI.Button(new Rect(734,520,74,80),"",resume)){
-				Camera.main.SendMessage("telterel_button",(object)"GamePaused-Resume_btn");
+				Camera.main.SendMessage("telterel_button","GamePaused-Resume_btn");
 				isgp = false;
 				Time.timeScale = 1;
 			}
@@ -396,7 +396,7 @@ public class final_jugaar : MonoBehaviour {
 			if(gstart){
 			if(GUI.Button(new Rect(603,5,74,74),"",pause)){
 					bnr.SendMessage("ShowInterstitial");
-					Camera.main.SendMessage("telterel_button",(object)"Pause_btn");
+					Camera.main.SendMessage("telterel_button","Pause_btn");
 					isgp = true;
 					Time.timeScale = 0;
 				}
@@ -427,32 +427,32 @@ public class final_jugaar : MonoBehaviour {
 				GUI.Label(new Rect(1130,217,10,10),"0" + Mathf.FloorToInt((b_tame/60)).ToString("F0") + ":" + Mathf.FloorToInt((b_tame%60)).ToString("F0"),ts);
 				
 				if(GUI.RepeatButton(new Rect(20,610,141,171),"",brake_btn)){
-					atom = false;
+					brake_released = false;
 					hbrake = true;
-					gameObject.SendMessage("brake_set",(object)true);
-					vaxis = -1;gameObject.SendMessage("race_set",(object)(-1f));
+					gameObject.SendMessage("brake_set",true);
+					vaxis = -1;gameObject.SendMessage("race_set",-1f);
 				}else{
 					// A RepeatButton only reports true while it is held. Its release is handled
-					// once, on a Repaint event, and atom makes sure brake_set(false) and
+					// once, on a Repaint event, and brake_released makes sure brake_set(false) and
 					// race_set(1) are sent only once per release instead of on every GUI event.
 					if(Event.current.type==EventType.Repaint){
-						if(!atom){
-							atom = true;
+						if(!brake_released){
+							brake_released = true;
 							hbrake = false;
-							gameObject.SendMessage("brake_set",(object)false);
-							vaxis = 1;gameObject.SendMessage("race_set",(object)(1f));
+							gameObject.SendMessage("brake_set",false);
+							vaxis = 1;gameObject.SendMessage("race_set",1f);
 						}
 					}
 				}
 				
 				if(GUI.RepeatButton(new Rect(35,470,119,119),"",nos_btn)){
-					atom2 = false;
+					nos_released = false;
 					// While boost is held, the charge runs down per second by 10, 7 or 4 on race1,
 					// race2 or race3. From 100 that lasts about 10, 14 or 25 seconds. It can go
 					// slightly below 0 before being cut off.
 					if(nosq>0){
 						noss = true;
-						gameObject.SendMessage("nos_set",(object)true);
+						gameObject.SendMessage("nos_set",true);
 							
 						if(Application.loadedLevelName.Equals("race1")){
 							nosq -= Time.deltaTime * 10;
@@ -464,14 +464,14 @@ public class final_jugaar : MonoBehaviour {
 						
 					}else{
 						noss = false;
-						gameObject.SendMessage("nos_set",(object)false);
+						gameObject.SendMessage("nos_set",false);
 					}
 				}else{
 					if(Event.current.type==EventType.Repaint){
-						if(!atom2){
-							atom2 = true;
+						if(!nos_released){
+							nos_released = true;
 							noss = false;
-							gameObject.SendMessage("nos_set",(object)false);
+							gameObject.SendMessage("nos_set",false);
 						}
 					}
 				}
@@ -483,17 +483,15 @@ public class final_jugaar : MonoBehaviour {
 					transform.position = lpos;
 					
 					Vector3 tempvar = transform.eulerAngles;
-					tempvar.x = (float) 0;
+					tempvar.x = 0;
 					transform.eulerAngles = tempvar;
 					
-					float oa = lrot;
 					tempvar = transform.eulerAngles;
-					tempvar.y = (float) oa;
+					tempvar.y = lrot;
 					transform.eulerAngles = tempvar;
 					
-					int pa = (int) 0;
 					tempvar = transform.eulerAngles;
-					tempvar.z = (float) pa;
+					tempvar.z = 0;
 					transform.eulerAngles = tempvar;
 					
 					rigidbody.velocity = Vector3.zero;
@@ -533,25 +531,25 @@ public class final_jugaar : MonoBehaviour {
 			if(!isgc){
 				if(brake_press){
 					hbrake = true;
-					gameObject.SendMessage("brake_set",(object)true);
+					gameObject.SendMessage("brake_set",true);
 				}else if(race_press){
 					hbrake = false;
-					gameObject.SendMessage("brake_set",(object)false);
-					vaxis = 1;gameObject.SendMessage("race_set",(object)(1f));
+					gameObject.SendMessage("brake_set",false);
+					vaxis = 1;gameObject.SendMessage("race_set",1f);
 					ai_steer = 0;gameObject.SendMessage("steer_set",(float)0);
 				}
 				if(left_turn){
-					ai_steer = -1;gameObject.SendMessage("steer_set",(object)(-1f));
+					ai_steer = -1;gameObject.SendMessage("steer_set",-1f);
 				}else if(rite_turn){
-					ai_steer = 1;gameObject.SendMessage("steer_set",(object)1f);
+					ai_steer = 1;gameObject.SendMessage("steer_set",1f);
 				}
 			}else{
 				noss = false;
-				gameObject.SendMessage("nos_set",(object)false);
+				gameObject.SendMessage("nos_set",false);
 				vaxis = 0;gameObject.SendMessage("race_set",(float)0);
 				ai_steer = 0;gameObject.SendMessage("steer_set",(float)0);
 				hbrake = true;
-				gameObject.SendMessage("brake_set",(object)true);
+				gameObject.SendMessage("brake_set",true);
 			}
 			return;
 		}
@@ -571,11 +569,11 @@ public class final_jugaar : MonoBehaviour {
 		// position screen otherwise. isgo makes this run once, so isgo_display starts once.
 		if(lap >= nol && !isgo){
 			if(fpos==1){
-				ywyl=true;
+				won=true;
 				if(!isgo)
 					uad.SendMessage("call_uad");
 			}else{
-				ywyl=false;
+				won=false;
 				if(!isgo)
 					uad.SendMessage("call_uad");
 			}
