@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class meter_controller : MonoBehaviour
@@ -69,11 +67,11 @@ public class meter_controller : MonoBehaviour
         // Thresholds 9.5 and 99.5 follow F0 rounding, so 9.6 prints "010", keeping three digits.
         if (!(speed >= 9.5f))
         {
-            GUI.Label(new Rect(0, 0, dialTex.width, dialTex.height), RuntimeServices.op_Addition("00", speed.ToString("F0")), ss);
+            GUI.Label(new Rect(0, 0, dialTex.width, dialTex.height), "00" + speed.ToString("F0"), ss);
         }
         else if (!(speed >= 99.5f))
         {
-            GUI.Label(new Rect(0, 0, dialTex.width, dialTex.height), RuntimeServices.op_Addition("0", speed.ToString("F0")), ss);
+            GUI.Label(new Rect(0, 0, dialTex.width, dialTex.height), "0" + speed.ToString("F0"), ss);
         }
         else
         {

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class showcaseControl : MonoBehaviour
@@ -62,7 +60,7 @@ public class showcaseControl : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        if (GUI.Button(new Rect(Screen.width / 2 - 90, Screen.height - 40, 180, 40), RuntimeServices.op_Addition("Next Car Model :  ", count + 1)))
+        if (GUI.Button(new Rect(Screen.width / 2 - 90, Screen.height - 40, 180, 40), "Next Car Model :  " + (count + 1)))
         {
             count++;
             if (count < 0 || count > meshrenders.Length - 1)
@@ -73,8 +71,7 @@ public class showcaseControl : MonoBehaviour
         }
         if (GUI.Button(new Rect(Screen.width / 2 - 90, Screen.height - 8820, 180, 80), textureString))
         {
-            GameObject gameObject = meshrenders[count];
-            gameObject.SetActiveRecursively(true);
+            meshrenders[count].SetActiveRecursively(true);
         }
     }
 
@@ -85,11 +82,9 @@ public class showcaseControl : MonoBehaviour
     {
         for (int i = 0; i <= meshrenders.Length - 1; i++)
         {
-            GameObject gameObject = meshrenders[i];
-            gameObject.SetActiveRecursively(false);
+            meshrenders[i].SetActiveRecursively(false);
         }
-        GameObject gameObject2 = meshrenders[count];
-        gameObject2.SetActiveRecursively(true);
+        meshrenders[count].SetActiveRecursively(true);
     }
 
     public virtual void Main()
