@@ -13,7 +13,7 @@ public class waypoint : MonoBehaviour {
 	private Transform[] waypoint_transform;
 	int i;
 	public bool loop;
-	bool aiwen;
+	bool stopped;
 	public void Awake()
 	{
 		point = 0;
@@ -28,14 +28,14 @@ public class waypoint : MonoBehaviour {
 		}
 	}
 	void stop_car(){
-		aiwen=true;
+		stopped=true;
 		speed=0;
 	}
 
 	public void Update()
 	{
 		Debug.DrawRay(transform.position,Vector3.down*100,Color.green);
-		if(aiwen==false){
+		if(stopped==false){
 			distance = Vector2.Distance(new Vector2(transform.position.x,transform.position.z), new Vector2(this.waypoint_transform[this.point].position.x,this.waypoint_transform[this.point].position.z));
 			// speed is the Slerp rate, so speed 0 freezes turning.
 			transform.rotation=Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(this.waypoint_transform[this.point].position - transform.position), speed * Time.deltaTime);
@@ -45,7 +45,7 @@ public class waypoint : MonoBehaviour {
 			if (this.point == this.waypoint_parent.transform.GetChildCount() - 1)
 			{
 				if(loop==false)
-					aiwen=true;
+					stopped=true;
 				else{
 					
 					point = 0;
