@@ -570,12 +570,10 @@ public class final_jugaar : MonoBehaviour {
 		if(lap >= nol && !isgo){
 			if(fpos==1){
 				won=true;
-				if(!isgo)
-					uad.SendMessage("call_uad");
+				uad.SendMessage("call_uad");
 			}else{
 				won=false;
-				if(!isgo)
-					uad.SendMessage("call_uad");
+				uad.SendMessage("call_uad");
 			}
 			isgo = true;
 			
